@@ -69,7 +69,7 @@ public class ButtonsRaycasting : MonoBehaviour
     {
         Ads();
         GetComponent<GAMEStates>().resetvalue();
-        Application.LoadLevel("MainMenu");
+        Application.LoadLevel("ManuScene");
     }
     public void Next()
     {

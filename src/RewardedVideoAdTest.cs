@@ -8,7 +8,7 @@ public class RewardedVideoAdTest : MonoBehaviour {
 
     public static RewardedVideoAdTest instance = null;
 
-    private LevelsSceneScript ls;
+    private LevelsScript ls;
 
     private GameOverRewarded GOR;
 
