@@ -68,6 +68,8 @@ public class RewardedVideoAdTest : MonoBehaviour {
         rewardData.UserId = "USER_ID";
         rewardData.Currency = "REWARD_ID";
         RewardedVideoAd rewardedVideoAdWithData = new RewardedVideoAd(rewardedVideoId, rewardData);
+        // The example object is never registered or shown, so it is disposed at once to free its native memory.
+        rewardedVideoAdWithData.Dispose();
 
 
         // Set delegates for get called when the rewarded video are loaded and fail to load.
