@@ -13,8 +13,6 @@ public class ManuSceneScript : MonoBehaviour {
     /// </summary>
     public static int AddCounter = 0;
 
-    public ManuSceneScript() { }
-
     void Start() {
         // Resets speed in case a previous scene left the game paused or slowed.
         Time.timeScale = 1;
