@@ -12,9 +12,9 @@ public class LevelsScript : MonoBehaviour
     void Start()
     {
         // A missing "opl" key reads as 0, so the first entry is always hidden.
-        int a = PlayerPrefs.GetInt("opl");
+        int progress = PlayerPrefs.GetInt("opl");
         // The bound is inclusive: a saved value of 2 hides levels[0], levels[1] and levels[2].
-        for (int i = 0; i <= a; i++)
+        for (int i = 0; i <= progress; i++)
         {
             levels[i].SetActive(false);
         }
