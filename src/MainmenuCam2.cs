@@ -13,8 +13,8 @@ public class MainmenuCam2 : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine(wait());
-        StartCoroutine(wait1());
+        StartCoroutine(PlayAnim());
+        StartCoroutine(SwitchCameras());
     }
 
     // Update is called once per frame
@@ -22,12 +22,12 @@ public class MainmenuCam2 : MonoBehaviour
     {
 
     }
-    IEnumerator wait()
+    IEnumerator PlayAnim()
     {
         yield return new WaitForSeconds(2.0f);
         gameObject.GetComponent<Animation>().Play("anim");
     }
-    IEnumerator wait1()
+    IEnumerator SwitchCameras()
     {
         yield return new WaitForSeconds(3.0f);
         cam1.SetActive(false);
